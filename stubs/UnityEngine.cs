@@ -244,6 +244,8 @@ namespace UnityEngine
         internal static int pendingLevel = -1;
         internal static int frameCount;
         internal static float realTime;
+        /// <summary>The active objects of the scene, in the order they were made.</summary>
+        public static GameObject[] Objects { get { return objects.Where(o => o.activeInHierarchy).ToArray(); } }
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Runs frames of 1/30 s for that many seconds.</summary>
