@@ -74,11 +74,14 @@ public class FreeModeScript : MonoBehaviour {
         // Saved before showing so the ad manager can read the reason back when the reward arrives.
         PlayerPrefs.SetInt("reasonForAd", reason);
         PlayerPrefs.Save();
-        adsObject.SendMessage("ShowRewardedVideoAd");
+        adsObject.SendMessage("ShowFreeModeAd");
     }
     public void PreLoadAds()
     {
-
+        if (adsObject != null)
+        {
+            adsObject.SendMessage("CacheInterstitialNew");
+        }
     }
     
 }

@@ -1012,7 +1012,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                25
+                25f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_25", progress);
             if(progress >= 100)
@@ -1029,7 +1029,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                75
+                75f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_75", progress);
             if (progress >= 100)
@@ -1046,7 +1046,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                150
+                150f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_150", progress);
             if (progress >= 100)
@@ -1063,7 +1063,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                250
+                250f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_250", progress);
             if (progress >= 100)
@@ -1080,7 +1080,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                450
+                450f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_450", progress);
             if (progress >= 100)
@@ -1097,7 +1097,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                750
+                750f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_750", progress);
             if (progress >= 100)
@@ -1113,7 +1113,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                1000
+                1000f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_1000", progress);
             if (progress >= 100)
@@ -1130,7 +1130,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("kills", 0)
                 /
-                5000
+                5000f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_KILLS_5000", progress);
             if (progress >= 100)
@@ -1154,7 +1154,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("Headshots", 0)
                 /
-                50
+                50f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_HEADSHOTS_50", progress);
             if (progress >= 100)
@@ -1170,7 +1170,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("Headshots", 0)
                 /
-                150
+                150f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_HEADSHOTS_150", progress);
             if (progress >= 100)
@@ -1186,7 +1186,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("Headshots", 0)
                 /
-                200
+                200f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_HEADSHOTS_200", progress);
             if (progress >= 100)
@@ -1203,7 +1203,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("Headshots", 0)
                 /
-                350
+                350f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_HEADSHOTS_350", progress);
             if (progress >= 100)
@@ -1220,7 +1220,7 @@ public class GameController : MonoBehaviour {
             float progress =
                 PlayerPrefs.GetInt("Headshots", 0)
                 /
-                500
+                500f
                 * 100;
             GPGSScript.PostAchievementProgress("YOUR_ACHIEVEMENT_ID_HEADSHOTS_500", progress);
             if (progress >= 100)

@@ -759,7 +759,7 @@ public class MainMenuScript : MonoBehaviour {
 			DateTime OldTime = new DateTime (PlayerPrefs.GetInt ("LastOpened_Year"), PlayerPrefs.GetInt ("LastOpened_Month"), PlayerPrefs.GetInt ("LastOpened_Day"), PlayerPrefs.GetInt ("LastOpened_Hours"), PlayerPrefs.GetInt ("LastOpened_Minutes"), PlayerPrefs.GetInt ("LastOpened_Seconds"));
 			TimeSpan temp = (OldTime.AddHours (24)).Subtract (NowTime);
 
-			if (temp.Seconds > 0 || temp.Minutes > 0) {
+			if (temp.TotalSeconds > 0) {
 				//Should Do Nothing.
 			} else if (PlayerPrefs.GetInt ("CanSpin", 1) == 0 && stats.didSpin == false) {
 				UnityEngine.Debug.Log ("adsf");
