@@ -235,7 +235,7 @@ public class MainMenuTests : GameTest
         Menu.GivePrize();
         Assert.Equal((2, "2 X ", "gems"), (Pref("Gems"), Menu.prizeWinText.text, Menu.prizeIconPlaceholder.sprite.name));
         Assert.True(Menu.prizeIconPlaceholder.transform.parent.gameObject.activeSelf);
-        FaultTests.SpunAt(DateTime.Now.AddHours(-2));
+        FaultTests.SpunAt(DateTime.Now.AddHours(-2.5));
         Player.Frame();
         Assert.StartsWith("21:", Menu.remainingTimeForPrizewheel.text);
     }
