@@ -23,7 +23,7 @@ namespace ChartboostSDK
     public static class Chartboost
     {
         /// <summary>The reward a completed video reports.</summary>
-        public const int VideoReward = 100;
+        const int VideoReward = 100;
         static readonly HashSet<CBLocation> interstitials = new HashSet<CBLocation>();
         static readonly HashSet<CBLocation> rewardedVideos = new HashSet<CBLocation>();
         static readonly HashSet<CBLocation> moreApps = new HashSet<CBLocation>();
