@@ -310,12 +310,11 @@ public class GameController : MonoBehaviour {
         {
             stats.GetLevelIds((PlayerPrefs.GetInt("LevelIdInArray", 0) + 1));
             PlayerPrefs.SetInt("currentLevel", stats.level);
+            PlayerPrefs.SetInt("LevelIdInArray", PlayerPrefs.GetInt("LevelIdInArray", 0) + 1);
             PlayerPrefs.Save();
         }
         int tempSceneId = stats.sceneId;
         Time.timeScale = 1;
-        PlayerPrefs.SetInt("LevelIdInArray", PlayerPrefs.GetInt("LevelIdInArray", 0) + 1);
-        PlayerPrefs.Save();
         stats.DestroyInstance();
         Application.LoadLevel(tempSceneId);
     }
@@ -330,6 +329,7 @@ public class GameController : MonoBehaviour {
         {
             PlayerPrefs.SetInt("Gems", PlayerPrefs.GetInt("Gems", 0) - 2);
             PlayerPrefs.Save();
+            PauseButtonPressed();
             RewardedVideoCallbackWithSuccess(2);
         }
         else

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Fires the gun: each shot takes one round from the clip and from the bullets, and the clip is
-/// filled from the bullets at start and whenever it runs dry.
+/// filled from the bullets at start, whenever it runs dry and when a shot finds it empty.
 /// </summary>
 public class GunHanddle : MonoBehaviour {
 
@@ -18,6 +18,10 @@ public class GunHanddle : MonoBehaviour {
 
     public void Shoot()
     {
+        if (stats.currentClipCount == 0)
+        {
+            FillClip();
+        }
         if (stats.currentClipCount > 0)
         {
             stats.currentClipCount--;

@@ -227,4 +227,46 @@ public class GameSceneTests : GameTest
             + "Chartboost interstitial at Game Over shown\nShow admob ad\nAdMob InterstitialAd YOUR_ADMOB_INTERSTITIAL_UNIT_ID not loaded\n"
             + "Show More Aps\nOpenURL https://play.google.com/store/apps/developer?id=Example+Studio"));
     }
+
+    [Fact]
+    public void BulletsBoughtAfterRunningDryCanBeFired()
+    {
+        Set("totalCash", 100);
+        Play(0);
+        var input = Game.player.GetComponent<FPSInputControllerMobile>();
+        while (Stats.totalBullets > 0) input.Shoot();
+        Game.PurchaseBulletPackWithCoins(1);
+        input.Shoot();
+        Assert.Equal((4, 19), (Stats.currentClipCount, Stats.totalBullets));
+    }
+
+    [Fact]
+    public void NextAfterTheLastLevelReplaysIt()
+    {
+        Set("LevelIdInArray", 27);
+        Play(13, 3);
+        Game.ShowLevelCompletePanel();
+        Game.NextLevelPressed();
+        Player.Frame();
+        Player.Frame();
+        Assert.Equal((3, 13, 27), (Application.loadedLevel, Pref("currentLevel"), Pref("LevelIdInArray")));
+        int cash = Pref("totalCash");
+        Game.ShowLevelCompletePanel();
+        Assert.Equal(200 + (int)(Stats.startTime + Stats.levelTime - Game.timeRemainingValue), Pref("totalCash") - cash);
+    }
+
+    [Fact]
+    public void GemReviveLandsOnThePausePanel()
+    {
+        Set("Gems", 2);
+        Play(0);
+        Stats.targetHealth = 0;
+        Player.Run(1);
+        Game.ContinueUsingGemPressed();
+        Assert.Equal((0, 130f, true), (Pref("Gems"), Stats.targetHealth, Game.pausePanel.activeSelf));
+        Game.ResumeButtonPressed();
+        string left = Text("TimeLeft");
+        Player.Run(2);
+        Assert.NotEqual(left, Text("TimeLeft"));
+    }
 }
