@@ -118,6 +118,12 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
+            if (!Deliver(methodName, value, false)) Debug.Log("SendMessage " + methodName + " has no receiver!");
+        }
+
+        /// <summary>Calls the method on each script that has it, or on the first one only; false when none has it.</summary>
+        internal bool Deliver(string methodName, object value, bool firstOnly)
+        {
             bool received = false;
             foreach (var mb in components.OfType<MonoBehaviour>().ToArray())
             {
@@ -132,8 +138,9 @@ namespace UnityEngine
                 var args = method.GetParameters().Length == 0 ? null
                     : new[] { Convert.ChangeType(value, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
                 method.Invoke(mb, args);
+                if (firstOnly) break;
             }
-            if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
+            return received;
         }
 
         static bool Fits(Type type, object value)
@@ -261,6 +268,12 @@ namespace UnityEngine
             Input.touches = new[] { new Touch { phase = phase, position = position, deltaPosition = phase == TouchPhase.Moved ? position - Input.lastPosition : new Vector2(0, 0) } };
             Input.lastPosition = position;
             Frame();
+        }
+
+        /// <summary>A button's click: calls the method on the first script of the object that has it.</summary>
+        public static bool Press(GameObject target, string methodName, object value = null)
+        {
+            return target.Deliver(methodName, value, true);
         }
 
         public static void Frame()
