@@ -28,12 +28,19 @@ public class AllAdsIntegrations:MonoBehaviour {
 	static bool addsready;
     bool isavailable;
     public static bool isChartboostPlaying;
+    static AllAdsIntegrations instance;
     /// <summary>
     /// The object survives scene loads, so one instance keeps the ad caches and the reward
-    /// subscription across levels.
+    /// subscription across levels; a copy made by loading its scene again removes itself.
     /// </summary>
     void Awake()
     {
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
         DontDestroyOnLoad(gameObject);
     }
     void OnEnable(){
@@ -286,7 +293,7 @@ public class AllAdsIntegrations:MonoBehaviour {
         {
             Chartboost.showRewardedVideo(CBLocation.Achievements);
         }
-        else if(Advertisement.IsReady())
+        else if(Advertisement.IsReady("cashreward"))
         {
 			Advertisement.Show( "cashreward" ,new ShowOptions{ resultCallback = (ShowResult result)=>{ CallBackRewardVideoForUnityAdsCashReward(result); } });
         }
@@ -342,7 +349,11 @@ public class AllAdsIntegrations:MonoBehaviour {
         Debug.Log("Request Admob Interstitial");
 		string adUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 
-        // Create an interstitial.
+        // Create an interstitial, releasing the one it replaces.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
 
         // Register for ad events.

@@ -59,6 +59,7 @@ public class CameraTouchMovementScript : MonoBehaviour {
             if (touch.phase == TouchPhase.Began)
             {
                 lastPoint = touch.position;
+                offsety = 0;
             }
             else if (touch.phase == TouchPhase.Moved)
             {

@@ -72,7 +72,7 @@ public class FPSInputControllerMobile : MonoBehaviour
 			}
 		}
 
-		if (!gunCamera.enabled) {
+		if (gunCamera && !gunCamera.enabled) {
 			// The slider maps 0 to 60 degrees and 1 to FOVLimitOfGun; with a limit of 50, a value
 			// of 0.5 gives 55. This applies only while scoped.
 			fpsCamera.fieldOfView = 60-(FOVSlider.value * (60-FOVLimitOfGun));

@@ -329,7 +329,6 @@ public class GameController : MonoBehaviour {
         {
             PlayerPrefs.SetInt("Gems", PlayerPrefs.GetInt("Gems", 0) - 2);
             PlayerPrefs.Save();
-            PauseButtonPressed();
             RewardedVideoCallbackWithSuccess(2);
         }
         else
@@ -433,7 +432,7 @@ public class GameController : MonoBehaviour {
             PlayerPrefs.Save();
             stats.targetHealth = 130;
             stats.gameState = 0;
-            Time.timeScale = 0;
+            Time.timeScale = 1;
             HUD.SetActive(true);
             levelFailedPanel.SetActive(false);
             if (PlayerPrefs.GetInt("YOUR_ACHIEVEMENT_ID_REVIVE",

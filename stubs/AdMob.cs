@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads (AdMob) SDK (GoogleMobileAds.Api). No ad network is reached:
-// LoadAd answers AdLoaded on a later frame, and Show prints and raises opened, closing and closed.
+// LoadAd answers AdLoaded on a later frame, Show prints and raises opened, closing and closed, and
+// Destroy releases the ad.
 using System;
 using UnityEngine;
 
@@ -38,7 +39,7 @@ namespace GoogleMobileAds.Api
     public abstract class Ad
     {
         readonly string adUnitId;
-        bool loaded;
+        bool loaded, destroyed;
 #pragma warning disable 67
         public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
@@ -50,12 +51,16 @@ namespace GoogleMobileAds.Api
         {
             Player.nextFrame.Add(() =>
             {
+                if (destroyed) return;
                 loaded = true;
                 AdLoaded?.Invoke(this, EventArgs.Empty);
             });
         }
 
         public bool IsLoaded() { return loaded; }
+
+        /// <summary>Releases the ad: it no longer loads or shows.</summary>
+        public void Destroy() { destroyed = true; loaded = false; }
 
         public void Show()
         {

@@ -46,6 +46,11 @@ public class EffectsTests : GameTest
         Player.Run(4);
         Assert.True(spin.rotateSelf);
         Assert.Equal(40, Camera.main.fieldOfView, 1);
+        var still = showcase.rotation;
+        Player.Touch(TouchPhase.Began, 200, 100);
+        Player.Touch(TouchPhase.Ended, 200, 100);
+        Player.Run(1);
+        Assert.Equal(still.y, showcase.rotation.y, 3);
     }
 
     [Fact]

@@ -90,10 +90,16 @@ public class GameSceneTests : GameTest
         Assert.Equal((1, 0, 130), (Pref("Gems"), Pref("totalCash"), Stats.targetHealth));
         Assert.True(Game.HUD.activeSelf && !Game.levelFailedPanel.activeSelf);
         Assert.Equal(100, Social.progress["YOUR_ACHIEVEMENT_ID_REVIVE"]);
+        string left = Text("TimeLeft");
+        Player.Run(2);
+        Assert.NotEqual(left, Text("TimeLeft"));
         Game.ShowLevelFailedPanel();
         Game.ContinueUsingRewardedVideoPressed();
         Player.Frame();
         Assert.Equal((0, 130), (Pref("totalCash"), Stats.targetHealth));
+        left = Text("TimeLeft");
+        Player.Run(2);
+        Assert.NotEqual(left, Text("TimeLeft"));
         Game.ShowLevelCompletePanel();
         int cash = Pref("totalCash");
         Game.ShowRewardedVidelAd(3);
@@ -207,6 +213,11 @@ public class GameSceneTests : GameTest
         Assert.Equal((false, true, 40f), (input.gunCamera.enabled, input.sniperScope.activeSelf, input.fpsCamera.fieldOfView));
         input.ZoomToggle();
         Assert.Equal(60, input.fpsCamera.fieldOfView);
+        input.gunCamera.gameObject.SetActive(false);
+        input.gunCamera = null;
+        facing = player.rotation;
+        Player.Touch(TouchPhase.Moved, 50, 100);
+        Assert.NotEqual(facing, player.rotation);
     }
 
     [Fact]
@@ -253,20 +264,5 @@ public class GameSceneTests : GameTest
         int cash = Pref("totalCash");
         Game.ShowLevelCompletePanel();
         Assert.Equal(200 + (int)(Stats.startTime + Stats.levelTime - Game.timeRemainingValue), Pref("totalCash") - cash);
-    }
-
-    [Fact]
-    public void GemReviveLandsOnThePausePanel()
-    {
-        Set("Gems", 2);
-        Play(0);
-        Stats.targetHealth = 0;
-        Player.Run(1);
-        Game.ContinueUsingGemPressed();
-        Assert.Equal((0, 130f, true), (Pref("Gems"), Stats.targetHealth, Game.pausePanel.activeSelf));
-        Game.ResumeButtonPressed();
-        string left = Text("TimeLeft");
-        Player.Run(2);
-        Assert.NotEqual(left, Text("TimeLeft"));
     }
 }
