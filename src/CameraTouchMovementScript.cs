@@ -63,8 +63,8 @@ public class CameraTouchMovementScript : MonoBehaviour {
             }
             else if (touch.phase == TouchPhase.Moved)
             {
-                offsety = (float)touch.position.x - lastPoint.x;
-                offsetx = (float)touch.position.y - lastPoint.y;
+                offsety = touch.position.x - lastPoint.x;
+                offsetx = touch.position.y - lastPoint.y;
                 rotationObject.transform.Rotate(0, offsety * speed, 0);
                 lastPoint = touch.position;
             }
