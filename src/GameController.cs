@@ -395,7 +395,6 @@ public class GameController : MonoBehaviour {
             StartCoroutine(ShowGameOverAd(0f));
         }
         PostScoresToLeaderboards();
-        tempCash = 0; 
         tempCash = 50 + stats.totalHeadshots * 10 + stats.totalKills * 5 + (int)(stats.startTime + stats.levelTime - timeRemainingValue);
 
         cashBonushText_GameOver.text = "" + tempCash;
