@@ -434,6 +434,8 @@ public class GameController : MonoBehaviour {
             Time.timeScale = 1;
             HUD.SetActive(true);
             levelFailedPanel.SetActive(false);
+            pausePanel.SetActive(false);
+            actionCamera.SetActive(true);
             if (PlayerPrefs.GetInt("YOUR_ACHIEVEMENT_ID_REVIVE",
                 0) == 0)
             {
