@@ -139,8 +139,7 @@ public class MainMenuTests : GameTest
         Menu.ShowRewardedVideoAd(4);
         Player.Frame();
         Assert.Equal((1, "1"), (Pref("Gems"), Text("Gems")));
-        Load(0);
-        Load(1);
+        StartMenu();
         Menu.ShowRewardedVideoAd(0);
         Player.Frame();
         Assert.Equal(200, Pref("totalCash"));
